@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
-using CCGKit;
 using System;
 
 using GoogleMobileAds.Api;
@@ -138,12 +137,16 @@ public class AdNetworks : MonoBehaviour
 
         string adId = AndroidBannerId;
 
-
+        bannerView = new BannerView(adId, AdSize.Banner, AdPosition.Bottom);
+        bannerView.OnAdLoaded += BannerHandleOnAdLoaded;
+        bannerView.OnAdFailedToLoad += BannerHandleOnAdFailedToLoad;
+        RequestBannerAd();
     }
 
 
     void RequestBannerAd()
     {
+        bannerView.LoadAd(new AdRequest.Builder().Build());
     }
 
 
@@ -169,11 +172,12 @@ public class AdNetworks : MonoBehaviour
 
     public void ShowBanner()
     {
-
+        bannerView.Show();
     }
 
     public void HideBanner()
     {
+        bannerView.Hide();
     }
 
 

@@ -76,14 +76,14 @@ public class Ball : MonoBehaviour
         }
         // remove sphere from list
         ShootHandler.instance.ShootedBalls.Remove(this);
-        // destroy all gameobject and nother data related
-        Destroy(gameObject);
-        yield return null;
         // all balls has returned to pointer => show main ball again 
         if (ShootHandler.instance.ShootedBalls.Count == 0) {
             MainBall.instance.Show();
 
         } 
+        // destroy all gameobject and nother data related
+        Destroy(gameObject);
+        yield return null;
       
     }
 

@@ -180,5 +180,6 @@ public class Brick : MonoBehaviour
 
     public void SetColorBasedOnLife()
     {
+        StartCoroutine(DamageColorEffect());
     }
 }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelButton : MonoBehaviour
+{
+    public ChallangeLevel CL;
+}
