@@ -105,7 +105,7 @@ public class Scene
         Make("RightWall", gameBounds.transform, new Vector3(2.8f, 0, 0)).AddComponent<Collider2D>();
         Make("TopWall", gameBounds.transform, new Vector3(0, 3.6f, 0)).AddComponent<Collider2D>();
         bottomBound = Make("BottomBound", gameBounds.transform, new Vector3(0, -3.7f, 0));
-        bottomBound.AddComponent<Collider2D>().isTrigger = true;
+        bottomBound.AddComponent<Collider2D>();
         bottomBound.AddComponent<BottomBound>();
 
         // A row as the game brings them in: two bricks, a coin, a blue bonus and a bounce bonus, in the columns

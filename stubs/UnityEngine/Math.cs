@@ -28,7 +28,7 @@ namespace UnityEngine
         public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
         public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta) => Vector3.MoveTowards(current, target, maxDistanceDelta);
 
-        public override bool Equals(object other) => other is Vector2 v && x == v.x && y == v.y;
+        public override bool Equals(object other) => other is Vector2 v && this == v;
         public override int GetHashCode() => HashCode.Combine(x, y);
         public override string ToString() => $"({x:0.00}, {y:0.00})";
     }
@@ -59,7 +59,7 @@ namespace UnityEngine
             return current + toTarget * (maxDistanceDelta / distance);
         }
 
-        public override bool Equals(object other) => other is Vector3 v && x == v.x && y == v.y && z == v.z;
+        public override bool Equals(object other) => other is Vector3 v && this == v;
         public override int GetHashCode() => HashCode.Combine(x, y, z);
         public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
