@@ -53,7 +53,10 @@ namespace GoogleMobileAds.Api
     {
         public InterstitialAd(string adUnitId) : base(adUnitId) { }
 
-        public event EventHandler<EventArgs> OnAdOpening, OnAdClosed, OnAdLeavingApplication;
+        public event EventHandler<EventArgs> OnAdOpening, OnAdClosed;
+
+        // Nobody leaves the application here.
+        public event EventHandler<EventArgs> OnAdLeavingApplication { add { } remove { } }
 
         public bool IsLoaded() => loaded;
 
