@@ -8,9 +8,9 @@ using UnityEngine.UI;
 /// </summary>
 public class Scene
 {
-    public GameObject camera, managers, guis, warningGUI, gameOverGUI, oneMoreChanceGUI, levelCompletedGUI, levelButtonTemplate,
-        availableBallsText, pointer, character, mainBall, ball, ballsContainer, effects, gameBounds, leftWall, bottomBound,
-        arrow, rowPrefab, row, brick, secondBrick, coin, blueBonus, bounceBonus, skin, bouncer;
+    public GameObject warningGUI, gameOverGUI, oneMoreChanceGUI, levelCompletedGUI, availableBallsText, pointer, character, ball,
+        ballsContainer, effects, leftWall, bottomBound, arrow, row, brick, coin, blueBonus, bounceBonus;
+    GameObject managers, rowPrefab;
 
     public static Scene Build()
     {
@@ -21,13 +21,13 @@ public class Scene
 
     void Create()
     {
-        camera = Make("Main Camera", null, new Vector3(0, 0, -10), "MainCamera");
+        GameObject camera = Make("Main Camera", null, new Vector3(0, 0, -10), "MainCamera");
         camera.AddComponent<Camera>();
         camera.AddComponent<AudioListener>();
 
-        skin = Engine.Prefab("DefaultBall");
+        GameObject skin = Engine.Prefab("DefaultBall");
         skin.AddComponent<BallSprite>().originalScale = new Vector3(0.3f, 0.3f, 1);
-        bouncer = Engine.Prefab("Bouncer");
+        GameObject bouncer = Engine.Prefab("Bouncer");
         bouncer.AddComponent<Collider2D>();
 
         managers = Make("Managers");
@@ -57,7 +57,7 @@ public class Scene
         ads.AdToShowAfterGameOver = 3;
         Make("Leaderboard").AddComponent<Leaderboard>();
 
-        guis = Make("GUIs");
+        GameObject guis = Make("GUIs");
         GUIManager gui = guis.AddComponent<GUIManager>();
         warningGUI = Make("WarningGUI", guis.transform, active: false);
         gui.gameOverGUI = gameOverGUI = Make("GameOverGUI", guis.transform, active: false);
@@ -65,7 +65,7 @@ public class Scene
         gui.levelCompletedGUI = levelCompletedGUI = Make("LevelCompletedGUI", guis.transform, active: false);
         GameObject levelSelector = Make("LevelSelectorGUI", guis.transform);
         gui.levelSelectorGUI = levelSelector.AddComponent<LevelSelectorGUI>();
-        levelButtonTemplate = Make("LevelButton", levelSelector.transform, active: false);
+        GameObject levelButtonTemplate = Make("LevelButton", levelSelector.transform, active: false);
         levelButtonTemplate.AddComponent<LevelButton>();
         Make("Number", levelButtonTemplate.transform).AddComponent<Text>();
         gui.levelSelectorGUI.ButtonObject = levelButtonTemplate;
@@ -80,7 +80,7 @@ public class Scene
         character = Make("Character", null, new Vector3(0, -3.666f, -9));
         character.AddComponent<Character>();
 
-        mainBall = Make("MainBall", null, pointer.transform.position);
+        GameObject mainBall = Make("MainBall", null, pointer.transform.position);
         mainBall.AddComponent<MainBall>();
         ball = Make("Ball", mainBall.transform, pointer.transform.position, "Ball");
         Ball ballScript = ball.AddComponent<Ball>();
@@ -99,7 +99,7 @@ public class Scene
         effects = Make("GraphicEffectsContainer");
         effects.AddComponent<GraphicEffectsContainer>();
 
-        gameBounds = Make("GameBounds", null, Vector3.zero, "GameBounds");
+        GameObject gameBounds = Make("GameBounds", null, Vector3.zero, "GameBounds");
         leftWall = Make("LeftWall", gameBounds.transform, new Vector3(-2.8f, 0, 0));
         leftWall.AddComponent<Collider2D>();
         Make("RightWall", gameBounds.transform, new Vector3(2.8f, 0, 0)).AddComponent<Collider2D>();
@@ -128,7 +128,6 @@ public class Scene
         row = Object.Instantiate(rowPrefab, new Vector3(0, y, 0), Quaternion.identity);
         managers.GetComponent<RowsManager>().rows.Add(row.GetComponent<Row>());
         brick = row.transform.Find("Brick1").gameObject;
-        secondBrick = row.transform.Find("Brick2").gameObject;
         coin = row.transform.Find("Coin").gameObject;
         blueBonus = row.transform.Find("BlueBonus").gameObject;
         bounceBonus = row.transform.Find("BounceBonus").gameObject;
