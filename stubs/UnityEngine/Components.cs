@@ -72,7 +72,7 @@ namespace UnityEngine
         public float orthographicSize = 5;
         public int pixelWidth = 1080, pixelHeight = 1920;
 
-        public static Camera main => Engine.Live().Where(go => go.activeInHierarchy && go.tag == "MainCamera").Select(go => go.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => Engine.Live().Where(go => go.tag == "MainCamera").Select(go => go.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 
         // Orthographic: the camera's position is the screen's centre.
         public Vector3 WorldToScreenPoint(Vector3 position)

@@ -33,7 +33,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) { }
 
         public static Object FindObjectOfType(Type type) =>
-            Engine.Live().Where(go => go.activeInHierarchy).SelectMany(go => go.components).FirstOrDefault(type.IsInstanceOfType);
+            Engine.Live().SelectMany(go => go.components).FirstOrDefault(type.IsInstanceOfType);
     }
 
     public class GameObject : Object
@@ -80,7 +80,7 @@ namespace UnityEngine
             Engine.Wake(this);
         }
 
-        public static GameObject Find(string name) => Engine.Live().FirstOrDefault(go => go.activeInHierarchy && go.name == name);
+        public static GameObject Find(string name) => Engine.Live().FirstOrDefault(go => go.name == name);
 
         public void SendMessage(string methodName, object value = null)
         {
