@@ -36,7 +36,7 @@ public static class Program
         Engine.Frame();
         Console.WriteLine("Arrow scale after release: " + scene.arrow.transform.localScale);
 
-        scene.AddRow(3.1f);
+        scene.AddRow(3.12f);
         Engine.Frame();
         ScoreHandler.instance.score = 7;
         Console.WriteLine("A row comes in and, some turns later, the score is 7; the app loses focus.");

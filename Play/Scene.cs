@@ -116,8 +116,8 @@ public class Scene
         MakeBrick("Brick2", 1);
         MakeRowObject("Coin", 3, RowObject.ObjectType.COIN).AddComponent<Coin>();
         MakeRowObject("BlueBonus", 4, RowObject.ObjectType.BLUEBONUS).AddComponent<BlueBonus>();
-        MakeRowObject("BounceBonus", 5, RowObject.ObjectType.BOUNCEBONUS).AddComponent<BounceBonus>();
-        AddRow(3.1f);
+        MakeRowObject("BounceBonus", 6, RowObject.ObjectType.BOUNCEBONUS).AddComponent<BounceBonus>();
+        AddRow(3.12f);
     }
 
     /// <summary>
@@ -148,7 +148,7 @@ public class Scene
 
     GameObject MakeRowObject(string name, int column, RowObject.ObjectType type)
     {
-        GameObject go = Make(name, rowPrefab.transform, new Vector3(-2.34f + 0.78f * column, 0, 0));
+        GameObject go = Make(name, rowPrefab.transform, new Vector3(-2.32f + 0.78f * column, 0, 0));
         go.AddComponent<Collider2D>().isTrigger = type != RowObject.ObjectType.BRICK;
         RowObject rowObject = go.AddComponent<RowObject>();
         rowObject.objectType = type;

@@ -82,8 +82,8 @@ public class AdNetworks : MonoBehaviour
     void Start()
     {
 
-        // The Android app, banner and interstitial IDs are used on every platform.
-        string appId = AndroidAppId;
+        // The iOS app, banner and interstitial IDs are used on iOS, the Android ones elsewhere.
+        string appId = Application.platform == RuntimePlatform.IPhonePlayer ? IOSAppId : AndroidAppId;
 
 
 
@@ -135,7 +135,7 @@ public class AdNetworks : MonoBehaviour
     {
 
 
-        string adId = AndroidBannerId;
+        string adId = Application.platform == RuntimePlatform.IPhonePlayer ? IOSBannerId : AndroidBannerId;
 
         bannerView = new BannerView(adId, AdSize.Banner, AdPosition.Bottom);
         bannerView.OnAdLoaded += BannerHandleOnAdLoaded;
@@ -194,7 +194,7 @@ public class AdNetworks : MonoBehaviour
     void RequestInterstitial()
     {
 
-        string idToRequest = AndroidInterstitialId;
+        string idToRequest = Application.platform == RuntimePlatform.IPhonePlayer ? IOSInterstitialId : AndroidInterstitialId;
 
 
 
@@ -265,7 +265,9 @@ public class AdNetworks : MonoBehaviour
     void HandleOnAdClosed(object sender, EventArgs args)
     {
         MonoBehaviour.print("HandleAdClosed event received");
-        // An interstitial is shown only once, so a new one is built and loaded after each close.
+        // An interstitial is shown only once, so after each close it is destroyed and a new one is
+        // built and loaded.
+        interstitial.Destroy();
         RequestInterstitial();
     }
 

@@ -243,9 +243,10 @@ public class GameManager : MonoBehaviour
         for (int z = 0; z < 9; z++)
         {
             
-            // Row slots sit at y = -3.12 + 0.78*z, so slot 0 is at -3.12 and slot 8 at 3.12. Rows
-            // are matched in list order, so the list must run from low to high y.
-            if (Rows[rowCount].transform.position.y < Xoffset + magic * z
+            // Row slots sit at y = -3.12 + 0.78*z, so slot 0 is at -3.12 and slot 8 at 3.12. A row
+            // is placed in the first slot whose upper edge, half a unit above it, its y falls below.
+            // Rows are matched in list order, so the list must run from low to high y.
+            if (Rows[rowCount].transform.position.y < Xoffset + magic * z + magic / 2
                 && Check)
             {
                 // Slots are separated by ';' with none after the last one. This follows the
@@ -295,8 +296,8 @@ public class GameManager : MonoBehaviour
             {
 
                 // Columns sit at x = -2.32 + 0.78*z, from -2.32 to 2.36. An object is placed in
-                // the first column whose threshold its x falls below.
-                if (R.rowObjects[objCount].transform.position.x < Xoffset + magic * z
+                // the first column whose right edge, half a unit past it, its x falls below.
+                if (R.rowObjects[objCount].transform.position.x < Xoffset + magic * z + magic / 2
                     && Check)
                 {
                     Finalstring += GetStringForObject(R.rowObjects[objCount]);

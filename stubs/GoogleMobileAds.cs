@@ -60,6 +60,12 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() => loaded;
 
+        public void Destroy()
+        {
+            loaded = false;
+            OnAdOpening = OnAdClosed = null;
+        }
+
         public void Show()
         {
             if (!loaded)

@@ -27,6 +27,11 @@ public class AdsTests : SceneTest
         Assert.Contains("Banner shown: test-banner", Printed);
         AdNetworks.instance.HideBanner();
         Assert.Contains("Banner hidden: test-banner", Printed);
+
+        Restart(s => { Application.platform = RuntimePlatform.IPhonePlayer; AdNetworks.instance.IOSAppId = "ios-app"; AdNetworks.instance.IOSBannerId = "ios-banner"; });
+        Assert.Contains("Mobile ads initialized: ios-app", Printed);
+        AdNetworks.instance.ShowBanner();
+        Assert.Contains("Banner shown: ios-banner", Printed);
     }
 
     [Fact]

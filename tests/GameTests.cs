@@ -122,10 +122,10 @@ public class GameTests : SceneTest
     {
         GameManager.instance.StartGame();
         ScoreHandler.instance.score = 5;
-        scene.AddRow(-3.16f);
+        scene.AddRow(-3.12f);
         Engine.Frame();
         Engine.SendToAll("OnApplicationFocus", false);
-        Assert.Equal("NumberOfBalls=1;Score=5;BallPositionX=0;1_5 1_5 0_0 9_1 13_1 11_1 0_0" + string.Concat(Enumerable.Repeat(";EmptyRow", 8)),
+        Assert.Equal("NumberOfBalls=1;Score=5;BallPositionX=0;1_5 1_5 0_0 9_1 13_1 0_0 11_1" + string.Concat(Enumerable.Repeat(";EmptyRow", 8)),
             PlayerPrefs.GetString("UnlimitedLastGame"));
         Engine.SendToAll("OnApplicationFocus", true);
         Assert.Equal(string.Empty, PlayerPrefs.GetString("UnlimitedLastGame"));

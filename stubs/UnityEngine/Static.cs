@@ -78,8 +78,11 @@ namespace UnityEngine
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
+    public enum RuntimePlatform { LinuxPlayer, IPhonePlayer }
+
     public static class Application
     {
+        public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static int targetFrameRate;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
     }
