@@ -236,18 +236,18 @@ public class GameManager : MonoBehaviour
 
         int rowCount = 0;
 
-        float Xoffset =-3.12f;
+        float Yoffset =-3.12f;
 
-        float magic = 0.78f;//a unit^^/namak zadan
-        bool Check = true;
+        float cellSize = 0.78f;
+        bool rowsLeft = true;
         for (int z = 0; z < 9; z++)
         {
             
             // Row slots sit at y = -3.12 + 0.78*z, so slot 0 is at -3.12 and slot 8 at 3.12. A row
             // is placed in the first slot whose upper edge, half a unit above it, its y falls below.
             // Rows are matched in list order, so the list must run from low to high y.
-            if (Rows[rowCount].transform.position.y < Xoffset + magic * z + magic / 2
-                && Check)
+            if (Rows[rowCount].transform.position.y < Yoffset + cellSize * z + cellSize / 2
+                && rowsLeft)
             {
                 // Slots are separated by ';' with none after the last one. This follows the
                 // "NumberOfBalls=..;Score=..;BallPositionX=..;" header.
@@ -255,13 +255,13 @@ public class GameManager : MonoBehaviour
                 rowCount++;
                 if (rowCount == Rows.Count)
                 {
-                    Check = false;
+                    rowsLeft = false;
                     // Stepping back keeps Rows[rowCount] in range for the remaining slots, while
-                    // Check stops further matches.
+                    // rowsLeft stops further matches.
                     rowCount--;
                 }
             }
-            else if (rowCount == 0 && Check==false)
+            else if (rowCount == 0 && rowsLeft==false)
             {
                 s += StringFromRow(null) + (z < 8 ? ";" : string.Empty);
                 //empty row
@@ -290,21 +290,21 @@ public class GameManager : MonoBehaviour
         {
             int objCount = 0;
             float Xoffset = -2.32f;
-            float magic = 0.78f;//a unit^^/namak zadan
-            bool Check = true;
+            float cellSize = 0.78f;
+            bool objectsLeft = true;
             for (int z = 0; z < 7; z++)
             {
 
                 // Columns sit at x = -2.32 + 0.78*z, from -2.32 to 2.36. An object is placed in
                 // the first column whose right edge, half a unit past it, its x falls below.
-                if (R.rowObjects[objCount].transform.position.x < Xoffset + magic * z + magic / 2
-                    && Check)
+                if (R.rowObjects[objCount].transform.position.x < Xoffset + cellSize * z + cellSize / 2
+                    && objectsLeft)
                 {
                     Finalstring += GetStringForObject(R.rowObjects[objCount]);
                     objCount++;
                     if (objCount == R.rowObjects.Count)
                     {
-                        Check = false;
+                        objectsLeft = false;
                         objCount--;
                     }
                 }
