@@ -19,10 +19,8 @@ public class GameManager : MonoBehaviour
     public List<ChallangeLevel> ChallangeLevelData = new List<ChallangeLevel>();
     void Awake()
     {
-        #region 
         Application.targetFrameRate = 100;
-    instance = this;
-    #endregion
+        instance = this;
     }
 
     // Use this for initialization
@@ -111,26 +109,26 @@ public class GameManager : MonoBehaviour
        
             // Loads Levels/1, Levels/2 and so on, and stops at the first missing number, so level
             // files must be numbered without gaps.
-            for (int ss = 1; ss < 500; ss++)
+            for (int levelNumber = 1; levelNumber < 500; levelNumber++)
             {
-            mapFile = Resources.Load("Levels/" + ss) as TextAsset;
+            mapFile = Resources.Load("Levels/" + levelNumber) as TextAsset;
             if (mapFile == null)
                 {
                     return;
                 }
-                ChallangeLevelData.Add(ReadOneLevel(mapFile.text, ss));
+                ChallangeLevelData.Add(ReadOneLevel(mapFile.text, levelNumber));
             }
     }
 
-    ChallangeLevel ReadOneLevel(string mapText, int I)
+    ChallangeLevel ReadOneLevel(string mapText, int levelNumber)
     {
         ChallangeLevel CL = new ChallangeLevel();
-        CL.levelNumber = I;
+        CL.levelNumber = levelNumber;
         CL.BrickDataList = new List<BrickData>();
-        string[] ss = mapText.Split(new string[] { "\n" },System.StringSplitOptions.RemoveEmptyEntries);
+        string[] lines = mapText.Split(new string[] { "\n" },System.StringSplitOptions.RemoveEmptyEntries);
         List<BrickData> BList = new List<BrickData>();
 
-        foreach (string s in ss)
+        foreach (string s in lines)
         {
             if (s.StartsWith("MOVES "))
             {
@@ -193,13 +191,13 @@ public class GameManager : MonoBehaviour
 		}
 
         // A level counts as cleared only when its key holds 1. A missing key means not cleared.
-        if (!PlayerPrefs.HasKey("ChallangeLevel"+I+"Cleared"))//if first run
+        if (!PlayerPrefs.HasKey("ChallangeLevel"+levelNumber+"Cleared"))//if first run
         {
             CL.LevelCleared = false;
         }
         else
         {
-            CL.LevelCleared = PlayerPrefs.GetInt("ChallangeLevel" + I + "Cleared")==1;
+            CL.LevelCleared = PlayerPrefs.GetInt("ChallangeLevel" + levelNumber + "Cleared")==1;
         }
         return CL;
     }
@@ -207,15 +205,15 @@ public class GameManager : MonoBehaviour
     {
         LevelSelectorGUI LSM = GUIManager.instance.levelSelectorGUI;
         LSM.LevelButtonList = new List<LevelButton>();
-        for (int ss = 0; ss < ChallangeLevelData.Count; ss++)
+        for (int i = 0; i < ChallangeLevelData.Count; i++)
            {
             // Each button is a clone of the template under the same parent. Its label is 1-based,
             // while its index into ChallangeLevelData is 0-based.
             GameObject obj = (GameObject)Instantiate(LSM.ButtonObject, LSM.ButtonObject.transform.parent);
-            obj.name = "Button" + (ss + 1);
-            obj.transform.Find("Number").GetComponent<Text>().text = (ss+1) + string.Empty;
+            obj.name = "Button" + (i + 1);
+            obj.transform.Find("Number").GetComponent<Text>().text = (i+1) + string.Empty;
             LSM.LevelButtonList.Add(obj.GetComponent<LevelButton>());
-            obj.GetComponent<LevelButton>().CL = ChallangeLevelData[ss];
+            obj.GetComponent<LevelButton>().CL = ChallangeLevelData[i];
             obj.SetActive(true);
 
            }
