@@ -109,7 +109,7 @@ public class Brick : MonoBehaviour
                      
             // Example: score 10, life 5 gives 0.5 - 0.1 = 0.4. With life 1 the value is 0, and
             // Lerp clamps it to MinColor.
-            float Percontage = ((float)life/(float)MaxHealt);
+            float Percontage = ((float)life/MaxHealt);
             Percontage -= (1f / MaxHealt);
                     
             Color newColor = Color.Lerp(MinColor,MaxColor, Percontage);
@@ -143,7 +143,7 @@ public class Brick : MonoBehaviour
 
     void InstantiateDestroyParticle()
     {
-        var particle = (GameObject)Instantiate(Resources.Load("hitParticle"), transform.position, Quaternion.identity);
+        Instantiate(Resources.Load("hitParticle"), transform.position, Quaternion.identity);
     }
 
     void UpdateLifeText()

@@ -35,6 +35,6 @@ public class Coin : MonoBehaviour
 
     void InstantiatePlusOneText()
     {
-        var particle = (GameObject)Instantiate(Resources.Load("CoinPlus1"), transform.position, Quaternion.identity);
+        Instantiate(Resources.Load("CoinPlus1"), transform.position, Quaternion.identity);
     }
 }

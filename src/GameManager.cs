@@ -209,7 +209,7 @@ public class GameManager : MonoBehaviour
            {
             // Each button is a clone of the template under the same parent. Its label is 1-based,
             // while its index into ChallangeLevelData is 0-based.
-            GameObject obj = (GameObject)Instantiate(LSM.ButtonObject, LSM.ButtonObject.transform.parent);
+            GameObject obj = Instantiate(LSM.ButtonObject, LSM.ButtonObject.transform.parent);
             obj.name = "Button" + (i + 1);
             obj.transform.Find("Number").GetComponent<Text>().text = (i+1) + string.Empty;
             LSM.LevelButtonList.Add(obj.GetComponent<LevelButton>());
