@@ -286,7 +286,7 @@ public class AdNetworks : MonoBehaviour
 
 
 
-    public void ShowRewardedAd(System.Action<ShowResult> callaBack)
+    public void ShowRewardedAd(System.Action<ShowResult> callback)
     {
 
 
@@ -295,7 +295,7 @@ public class AdNetworks : MonoBehaviour
         {
             ShowOptions options = new ShowOptions
             {
-                resultCallback = callaBack
+                resultCallback = callback
             };
             Advertisement.Show(rewardVideoID, options);
         }

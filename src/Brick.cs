@@ -28,8 +28,8 @@ public class Brick : MonoBehaviour
         {
             return;
         }
-        string CurrentMode = GameManager.CurrentGameMode + "LastGame";
-        if (PlayerPrefs.HasKey(CurrentMode) && !string.IsNullOrEmpty(PlayerPrefs.GetString(CurrentMode)))
+        string lastGameKey = GameManager.CurrentGameMode + "LastGame";
+        if (PlayerPrefs.HasKey(lastGameKey) && !string.IsNullOrEmpty(PlayerPrefs.GetString(lastGameKey)))
         {
             return;
         }

@@ -21,9 +21,9 @@ public class Character : MonoBehaviour
     void Update()
     {
         // Follows the pointer on x only. y and z stay where they were in Awake.
-        Vector3 check = originalPosition;
-        check.x = Pointer.instance.transform.position.x;
-        transform.position = check;
+        Vector3 position = originalPosition;
+        position.x = Pointer.instance.transform.position.x;
+        transform.position = position;
     }
 
    
