@@ -60,11 +60,7 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() => loaded;
 
-        public void Destroy()
-        {
-            loaded = false;
-            OnAdOpening = OnAdClosed = null;
-        }
+        public void Destroy() => loaded = false;
 
         public void Show()
         {
