@@ -48,6 +48,9 @@ public class AdNetworks : MonoBehaviour
     private static bool created;
     private int FullScreenAdCounter;
 
+    // The iOS app, banner and interstitial IDs are used on iOS, the Android ones elsewhere.
+    static bool OnIOS => Application.platform == RuntimePlatform.IPhonePlayer;
+
 
 
     // admob
@@ -82,8 +85,7 @@ public class AdNetworks : MonoBehaviour
     void Start()
     {
 
-        // The iOS app, banner and interstitial IDs are used on iOS, the Android ones elsewhere.
-        string appId = Application.platform == RuntimePlatform.IPhonePlayer ? IOSAppId : AndroidAppId;
+        string appId = OnIOS ? IOSAppId : AndroidAppId;
 
 
 
@@ -135,7 +137,7 @@ public class AdNetworks : MonoBehaviour
     {
 
 
-        string adId = Application.platform == RuntimePlatform.IPhonePlayer ? IOSBannerId : AndroidBannerId;
+        string adId = OnIOS ? IOSBannerId : AndroidBannerId;
 
         bannerView = new BannerView(adId, AdSize.Banner, AdPosition.Bottom);
         bannerView.OnAdLoaded += BannerHandleOnAdLoaded;
@@ -194,7 +196,7 @@ public class AdNetworks : MonoBehaviour
     void RequestInterstitial()
     {
 
-        string idToRequest = Application.platform == RuntimePlatform.IPhonePlayer ? IOSInterstitialId : AndroidInterstitialId;
+        string idToRequest = OnIOS ? IOSInterstitialId : AndroidInterstitialId;
 
 
 
